@@ -1,0 +1,72 @@
+using UnityEngine;
+
+public class Const : MonoBehaviour {
+
+	/// <summary>
+	/// Object tags allowed per area. "goblin" and "zombie" appear in both gwangsan and dungeon.
+	/// </summary>
+	private static string[] DesertObejectTag = new string[] { "tree",
+		"bigtree", "spider", };
+	private static string[] GwangsanObejectTag = new string[] { "tower",
+		"bigtower", "goblin", "zombie"};
+	private static string[] DungeonObejectTag = new string[] { "goblin",
+			"zombie", "thingoblin", "tyrant", "dungeonrock" };
+		
+	private static string[] LiveObject = new string[] { "spider",
+		"goblin", "zombie", "thingoblin", "tyrant" };
+
+	/// <summary>
+	/// Returns true if the name is listed for the given area. An unknown area always returns false.
+	/// </summary>
+	public static bool CheckLocationObject(string _name ,string local) {
+		bool result = false;
+		
+		string id = _name;
+		
+		if (local == "chowon") {
+			for (int i = 0; i < DesertObejectTag.Length; i++) {
+				if (id == DesertObejectTag[i]) {
+					result = true;
+				}
+				
+			}
+		} else if (local == "gwangsan") {
+			
+			for (int i = 0; i < GwangsanObejectTag.Length; i++) {
+				if (id == GwangsanObejectTag[i]) {
+					result = true;
+				}
+				
+			}
+		} else if (local == "dungeon") {
+			
+			for (int i = 0; i < DungeonObejectTag.Length; i++) {
+				if (id == DungeonObejectTag[i]) {
+					result = true;
+				}
+				
+			}
+		}
+		return result;
+	}
+	
+	/// <summary>
+	/// True for the names listed in LiveObject.
+	/// </summary>
+	public static bool isLive(string _name) {
+		bool result = false;
+		
+		string id = _name;
+
+		for (int i = 0; i < LiveObject.Length; i++) {
+			if (id == LiveObject[i]) {
+					result = true;
+				}
+				
+			}
+		
+		return result;
+		
+	}
+	
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class CtrA : MonoBehaviour {
+
+	void Start () {
+		// Toggles this object every 0.5 s after a 0.3 s delay, which makes it blink.
+		InvokeRepeating("t", .30f, .50f);
+	}
+	
+	void t(){
+		gameObject.SetActive(!gameObject.activeSelf);
+	}
+
+}
