@@ -1,5 +1,4 @@
 using UnityEngine;
-using DG.Tweening;
 
 /// <summary>
 /// Health bar and name label for a hittable world object; its tag picks the starting HP and the
