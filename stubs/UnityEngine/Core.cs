@@ -204,6 +204,6 @@ namespace UnityEngine
             Vector3 d = worldPosition - position;
             if (d.sqrMagnitude > 1e-10f) rotation = Quaternion.LookRotation(d);
         }
-        internal bool IsChildOf(Transform t) { return this == t || (parentTransform != null && parentTransform.IsChildOf(t)); }
+        public bool IsChildOf(Transform t) { return this == t || (parentTransform != null && parentTransform.IsChildOf(t)); }
     }
 }

@@ -155,10 +155,11 @@ namespace UnityEngine
 
         internal static void Send(GameObject g, string name, object argument, bool hasArgument, bool requireReceiver)
         {
+            // Messages to an inactive object are dropped silently.
+            if (!g.activeInHierarchy) return;
             bool received = false;
-            if (g.activeInHierarchy)
-                foreach (var b in g.components.OfType<MonoBehaviour>().ToList())
-                    received |= Invoke(b, name, argument, hasArgument);
+            foreach (var b in g.components.OfType<MonoBehaviour>().ToList())
+                received |= Invoke(b, name, argument, hasArgument);
             if (!received && requireReceiver) Output("[error] SendMessage " + name + " has no receiver! (" + g.name + ")");
         }
 
