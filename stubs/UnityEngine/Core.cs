@@ -35,7 +35,7 @@ namespace UnityEngine
         public static void Destroy(Object obj, float t) { Engine.Destroy(obj, t); }
         public static Object FindObjectOfType(Type type)
         {
-            return Engine.SceneObjects().Where(g => g.activeInHierarchy)
+            return Engine.ActiveObjects()
                 .SelectMany(g => g.components).FirstOrDefault(c => type.IsInstanceOfType(c));
         }
     }
@@ -56,6 +56,7 @@ namespace UnityEngine
             transform.Attach(this);
             components.Add(transform);
             Engine.objects.Add(this);
+            Engine.Changed();
         }
 
         public GameObject gameObject { get { return this; } }
@@ -68,16 +69,17 @@ namespace UnityEngine
             if (active == value) return;
             bool was = activeInHierarchy;
             active = value;
+            Engine.Changed();
             if (was != activeInHierarchy) Engine.ActiveChanged(this, !was);
         }
 
         public static GameObject Find(string name)
         {
-            return Engine.SceneObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
+            return Engine.ActiveObjects().FirstOrDefault(g => g.name == name);
         }
         public static GameObject FindGameObjectWithTag(string tag)
         {
-            return Engine.SceneObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
+            return Engine.ActiveObjects().FirstOrDefault(g => g.tag == tag);
         }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
@@ -86,6 +88,7 @@ namespace UnityEngine
             var c = (Component)Activator.CreateInstance(type, true);
             c.Attach(this);
             components.Add(c);
+            Engine.Changed();
             if (c is MonoBehaviour mb) Engine.Wake(mb);
             return c;
         }
@@ -178,6 +181,7 @@ namespace UnityEngine
                 if (parentTransform != null) parentTransform.children.Remove(this);
                 parentTransform = value;
                 if (value != null) value.children.Add(this);
+                Engine.Changed();
                 position = p; rotation = r;
             }
         }

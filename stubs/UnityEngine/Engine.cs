@@ -47,8 +47,24 @@ namespace UnityEngine
         public const float FrameTime = 1f / 30f;
 
         public static void RegisterScene(string name, Action builder) { builders[name] = builder; }
-        public static void MarkAsset(GameObject prefab) { prefab.asset = true; }
+        public static void MarkAsset(GameObject prefab) { prefab.asset = true; Changed(); }
+        static int version, cachedVersion = -1;
+        static List<GameObject> active;
+        internal static List<Collider> colliders;
+        /// <summary>Marks that the scene's objects, components or active states changed.</summary>
+        internal static void Changed() { version++; }
         public static IEnumerable<GameObject> SceneObjects() { return objects.Where(g => !g.destroyed && !g.IsAsset).ToList(); }
+        /// <summary>The scene's active objects, kept until the next change.</summary>
+        internal static List<GameObject> ActiveObjects()
+        {
+            if (cachedVersion != version)
+            {
+                active = objects.Where(g => !g.destroyed && !g.IsAsset && g.activeInHierarchy).ToList();
+                colliders = active.SelectMany(g => g.components.OfType<Collider>()).ToList();
+                cachedVersion = version;
+            }
+            return active;
+        }
         public static string PathOf(GameObject g) { return g.transform.parent == null ? g.name : PathOf(g.transform.parent.gameObject) + "/" + g.name; }
 
         /// <summary>Clears the game clock and every object; static game state stays.</summary>
@@ -56,6 +72,7 @@ namespace UnityEngine
         {
             foreach (var g in objects) g.destroyed = true;
             objects.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); GuiLines.Clear();
+            Changed();
             Physics.contacts.Clear();
             frame = 0; now = 0; pendingScene = null; SceneName = null; QuitRequested = false;
         }
@@ -71,7 +88,7 @@ namespace UnityEngine
         public static void Key(KeyCode key) { Input.keys.Add(key); }
         public static void Pause(bool paused)
         {
-            foreach (var g in SceneObjects().Where(g => g.activeInHierarchy)) Send(g, "OnApplicationPause", paused, true, false);
+            foreach (var g in ActiveObjects()) Send(g, "OnApplicationPause", paused, true, false);
         }
         public static void Run(float seconds)
         {
@@ -88,7 +105,7 @@ namespace UnityEngine
             Physics.Step(FrameTime);
             Call("Update");
             Tick();
-            foreach (var g in SceneObjects().Where(g => g.activeInHierarchy))
+            foreach (var g in ActiveObjects())
             {
                 foreach (var a in g.components.OfType<Animation>().ToList()) a.Tick(FrameTime);
                 foreach (var a in g.components.OfType<Animator>().ToList()) a.Tick(FrameTime);
@@ -104,7 +121,7 @@ namespace UnityEngine
 
         static IEnumerable<MonoBehaviour> Live()
         {
-            return SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>().ToList())
+            return ActiveObjects().SelectMany(g => g.components.OfType<MonoBehaviour>().ToList())
                 .Where(b => b.enabled && b.awoken).ToList();
         }
         static void RunStarts()
@@ -167,7 +184,7 @@ namespace UnityEngine
         {
             if (deferred != null) { deferred.Add(b); return; }
             if (b.destroyed || b.gameObject.IsAsset || !b.gameObject.activeInHierarchy) return;
-            if (!b.awoken) { b.awoken = true; Invoke(b, "Awake", null); }
+            if (!b.awoken) { b.awoken = true; Changed(); Invoke(b, "Awake", null); }
             if (b.enabled && !b.destroyed) Invoke(b, "OnEnable", null);
         }
         internal static void ActiveChanged(GameObject g, bool nowActive)
@@ -239,13 +256,14 @@ namespace UnityEngine
                 if (d.Value > now + 1e-6) continue;
                 destroys.Remove(d);
                 if (d.Key is GameObject g) Remove(g);
-                else if (d.Key is Component c && !c.destroyed) { c.destroyed = true; c.gameObject.components.Remove(c); }
+                else if (d.Key is Component c && !c.destroyed) { c.destroyed = true; c.gameObject.components.Remove(c); Changed(); }
             }
             LoadPending();
         }
         static void Remove(GameObject g)
         {
             if (g.destroyed) return;
+            Changed();
             if (g.transform.parent != null) g.transform.parent.children.Remove(g.transform);
             foreach (var o in Subtree(g))
             {
@@ -263,6 +281,7 @@ namespace UnityEngine
             pendingScene = null;
             foreach (var g in objects) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
             objects.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); Physics.contacts.Clear();
+            Changed();
             SceneName = name;
             Output("[scene] " + name);
             if (!builders.TryGetValue(name, out var build)) { Output("[error] Level '" + name + "' couldn't be loaded"); return; }

@@ -9,14 +9,13 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool isTrigger;
-        public bool enabled = true;
         public Vector3 center;
 
         internal Vector3 WorldCenter { get { return transform.position + transform.rotation * center; } }
         internal virtual bool IsSphere { get { return false; } }
         internal virtual float Radius { get { return 0; } }
         internal virtual Vector3 HalfSize { get { return Vector3.zero; } }
-        internal bool Live { get { return enabled && !destroyed && gameObject.activeInHierarchy && !gameObject.IsAsset; } }
+        internal bool Live { get { return !destroyed && gameObject.activeInHierarchy && !gameObject.IsAsset; } }
     }
 
     public class SphereCollider : Collider
@@ -99,8 +98,8 @@ namespace UnityEngine
 
         internal static List<Collider> LiveColliders()
         {
-            return Engine.objects.Where(g => !g.destroyed && g.activeInHierarchy && !g.IsAsset)
-                .SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled).ToList();
+            Engine.ActiveObjects();
+            return Engine.colliders;
         }
         static Transform Body(Collider c)
         {
@@ -144,7 +143,14 @@ namespace UnityEngine
             }
             probe.radius = radius;
             probe.transform.position = position;
-            return LiveColliders().Where(c => Depth(probe, c, Vector3.zero) > 0).ToArray();
+            return LiveColliders().Where(c => Near(c, position, radius) && Depth(probe, c, Vector3.zero) > 0).ToArray();
+        }
+
+        static bool Near(Collider c, Vector3 p, float radius)
+        {
+            Vector3 d = c.WorldCenter - p, h = c.HalfSize;
+            float reach = radius + c.Radius + h.x + h.y + h.z;
+            return Math.Abs(d.x) < reach && Math.Abs(d.y) < reach && Math.Abs(d.z) < reach;
         }
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance)
@@ -183,7 +189,7 @@ namespace UnityEngine
         /// <summary>Moves the bodies, then sends the trigger and collision messages of the contacts that began or ended.</summary>
         internal static void Step(float dt)
         {
-            foreach (var body in Engine.objects.Where(g => !g.destroyed && g.activeInHierarchy && !g.IsAsset).Select(g => g.GetComponent<Rigidbody>()).Where(r => r != null && !r.isKinematic).ToList())
+            foreach (var body in Engine.ActiveObjects().Select(g => g.GetComponent<Rigidbody>()).Where(r => r != null && !r.isKinematic).ToList())
             {
                 if (body.useGravity) body.velocity = body.velocity + new Vector3(0, -9.81f, 0) * dt;
                 body.transform.position = body.transform.position + body.velocity * dt;
@@ -191,9 +197,12 @@ namespace UnityEngine
             var live = LiveColliders();
             var now = new HashSet<(Collider, Collider)>();
             foreach (var a in live.Where(c => Body(c) != null))
+            {
+                Vector3 h = a.HalfSize, at = a.WorldCenter;
                 foreach (var b in live)
-                    if (a != b && !SameBody(a, b) && Depth(a, b, Vector3.zero) > 0)
+                    if (a != b && Near(b, at, a.Radius + h.x + h.y + h.z) && !SameBody(a, b) && Depth(a, b, Vector3.zero) > 0)
                         now.Add(a.GetHashCode() < b.GetHashCode() ? (a, b) : (b, a));
+            }
             foreach (var pair in now.Where(p => !contacts.Contains(p)).ToList())
             {
                 var (a, b) = pair;

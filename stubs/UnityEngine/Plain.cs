@@ -38,7 +38,7 @@ namespace UnityEngine
             get
             {
                 if (cached == null || !cached.gameObject.activeInHierarchy || !cached.CompareTag("MainCamera"))
-                    cached = Engine.SceneObjects().Where(g => g.activeInHierarchy && g.tag == "MainCamera")
+                    cached = Engine.ActiveObjects().Where(g => g.tag == "MainCamera")
                         .Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null);
                 return cached;
             }
