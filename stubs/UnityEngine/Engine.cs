@@ -70,10 +70,8 @@ namespace UnityEngine
         /// <summary>Clears the game clock and every object; static game state stays.</summary>
         public static void Reset()
         {
-            foreach (var g in objects) g.destroyed = true;
-            objects.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); GuiLines.Clear();
-            Changed();
-            Physics.contacts.Clear();
+            DestroyAll();
+            GuiLines.Clear();
             frame = 0; now = 0; pendingScene = null; SceneName = null; QuitRequested = false;
         }
 
@@ -279,9 +277,7 @@ namespace UnityEngine
             if (pendingScene == null || QuitRequested) return;
             string name = pendingScene;
             pendingScene = null;
-            foreach (var g in objects) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
-            objects.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); Physics.contacts.Clear();
-            Changed();
+            DestroyAll();
             SceneName = name;
             Output("[scene] " + name);
             if (!builders.TryGetValue(name, out var build)) { Output("[error] Level '" + name + "' couldn't be loaded"); return; }
@@ -293,6 +289,12 @@ namespace UnityEngine
                 deferred = null;
                 foreach (var b in woken) Wake(b);
             }
+        }
+        static void DestroyAll()
+        {
+            foreach (var g in objects) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
+            objects.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); Physics.contacts.Clear();
+            Changed();
         }
         internal static void RequestLoad(string name) { pendingScene = name; }
 
