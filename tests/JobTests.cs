@@ -141,7 +141,7 @@ public class JobTests : GameTest
         Assert.Contains("각 구역의 설명은", Shown());
         Run("press AlicePop ok", "wait 1");
         Assert.Null(Find("AlicePop"));
-        Assert.Empty(Engine.SceneObjects().Where(g => g.name == "A"));
+        Assert.DoesNotContain(Engine.SceneObjects(), g => g.name == "A");
     }
 
     [Fact]
