@@ -179,7 +179,7 @@ public class JobTests : GameTest
         ToMenu();
         Run("press AndroidManager showInputDialog nickname?", "type " + nickname, "wait 0.2");
         Assert.Contains("[toast] Success! One more click! and Check Your Ranking!!", Lines);
-        Assert.Equal(nickname, PlayerPrefs.GetString("nickname"));
+        Assert.Equal(nickname, PlayerPrefs.GetString("nickname", ""));
         Run("press AndroidManager showInputDialog nickname?", "type " + nickname, "wait 0.2");
         Assert.Contains("Already Registered Nickname!", Shown());
         Run("press AndroidManager showInputDialog nickname?", "type 용사");

@@ -191,7 +191,7 @@ public class RuleTests : GameTest
         GameVar.server_url = "http://127.0.0.1:9/";
         Run("press AndroidManager showInputDialog nickname?", "type Hero", "wait 3");
         Assert.Contains("network unstable. try again later.", Shown());
-        Assert.Equal("", PlayerPrefs.GetString("nickname"));
+        Assert.Equal("", PlayerPrefs.GetString("nickname", ""));
     }
 
     [Fact]

@@ -25,7 +25,6 @@ namespace UnityEngine
         Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 
         public AnimationState this[string name] { get { states.TryGetValue(name, out var s); return s; } }
-        public bool isPlaying { get { return states.Values.Any(s => s.playing); } }
         public bool IsPlaying(string name) { return this[name] != null && this[name].playing; }
         public bool Play(string name)
         {

@@ -48,7 +48,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public Transform transform { get; }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -123,12 +122,9 @@ namespace UnityEngine
         public override string name { get { return owner.name; } set { owner.name = value; } }
 
         public T GetComponent<T>() where T : class { return owner.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return owner.GetComponent(type); }
         public T GetComponentInChildren<T>() where T : class { return owner.GetComponentInChildren<T>(); }
         public Component GetComponentInChildren(Type type) { return owner.GetComponentInChildren(type); }
         public bool CompareTag(string tag) { return owner.tag == tag; }
-        public void SendMessage(string methodName) { owner.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
 
         public Renderer renderer { get { return owner.renderer; } }
         public AudioSource audio { get { return owner.audio; } }
@@ -196,10 +192,7 @@ namespace UnityEngine
             set { localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
         }
         public Vector3 forward { get { return rotation * Vector3.forward; } }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
         public Transform FindChild(string name) { return children.FirstOrDefault(c => c.name == name); }
-        public Transform Find(string name) { return FindChild(name); }
         public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 
         public void LookAt(Transform target) { LookAt(target.position); }

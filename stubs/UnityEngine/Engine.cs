@@ -361,7 +361,6 @@ namespace UnityEngine
 
     public static class Application
     {
-        public static string loadedLevelName { get { return Engine.SceneName; } }
         public static void LoadLevel(string name) { Engine.RequestLoad(name); }
         public static void Quit() { if (!Engine.QuitRequested) Engine.Output("[quit]"); Engine.QuitRequested = true; }
         public static void OpenURL(string url) { Engine.Output("[url] " + url); }
@@ -384,7 +383,6 @@ namespace UnityEngine
     {
         public TouchPhase phase;
         public Vector2 position;
-        public int fingerId;
     }
 
     public static class Input

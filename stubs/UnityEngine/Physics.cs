@@ -72,7 +72,6 @@ namespace UnityEngine
     {
         public Collider collider { get; }
         public Transform transform { get { return collider.transform; } }
-        public GameObject gameObject { get { return collider.gameObject; } }
         internal Collision(Collider other) { collider = other; }
     }
 
@@ -80,15 +79,12 @@ namespace UnityEngine
     {
         public Collider collider { get; }
         public Transform transform { get { return collider.transform; } }
-        public GameObject gameObject { get { return collider.gameObject; } }
         internal ControllerColliderHit(Collider other) { collider = other; }
     }
 
     public struct RaycastHit
     {
         public Collider collider;
-        public float distance;
-        public Vector3 point;
         public Transform transform { get { return collider == null ? null : collider.transform; } }
     }
 
@@ -160,7 +156,7 @@ namespace UnityEngine
             foreach (var c in LiveColliders())
             {
                 float t = Entry(ray, c);
-                if (t > 0 && t <= best) { best = t; hitInfo = new RaycastHit { collider = c, distance = t, point = ray.origin + ray.direction * t }; }
+                if (t > 0 && t <= best) { best = t; hitInfo = new RaycastHit { collider = c }; }
             }
             return hitInfo.collider != null;
         }

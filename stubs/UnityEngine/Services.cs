@@ -40,7 +40,6 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue) { return Read().TryGetValue(key, out var v) ? v : defaultValue; }
         public static void SetInt(string key, int value) { Write(key, value.ToString()); }
         public static int GetInt(string key, int defaultValue) { return Read().TryGetValue(key, out var v) && int.TryParse(v, out int i) ? i : defaultValue; }
-        public static bool HasKey(string key) { return Read().ContainsKey(key); }
     }
 
     /// <summary>A real HTTP GET, made when constructed, so it is done before the game clock moves.</summary>
