@@ -188,7 +188,10 @@ public class RuleTests : GameTest
     public void AnUnreachableServerIsReportedAfterThreeSeconds()
     {
         ToMenu();
-        GameVar.server_url = "http://127.0.0.1:9/";
+        var closed = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        closed.Start();
+        GameVar.server_url = "http://127.0.0.1:" + ((System.Net.IPEndPoint)closed.LocalEndpoint).Port + "/";
+        closed.Stop();
         Run("press AndroidManager showInputDialog nickname?", "type Hero", "wait 3");
         Assert.Contains("network unstable. try again later.", Shown());
         Assert.Equal("", PlayerPrefs.GetString("nickname", ""));
