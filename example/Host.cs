@@ -52,7 +52,7 @@ public static class Host
     {
         var hero = GameObject.FindGameObjectWithTag("Player");
         Vector3 from = hero != null ? hero.transform.position : Camera.main != null ? Camera.main.transform.position : Vector3.zero;
-        var found = Engine.SceneObjects().Where(g => g.activeInHierarchy && (g.name == name || g.name == name + "(Clone)" || g.tag == name))
+        var found = Engine.ActiveObjects().Where(g => g.name == name || g.name == name + "(Clone)" || g.tag == name)
             .OrderBy(g => Vector3.Distance(g.transform.position, from)).FirstOrDefault();
         if (found == null) Engine.Output("[error] no active object " + name);
         return found;
@@ -103,7 +103,7 @@ public static class Host
 
     static void Show()
     {
-        foreach (var g in Engine.SceneObjects().Where(g => g.activeInHierarchy))
+        foreach (var g in Engine.ActiveObjects())
         {
             var mesh = g.GetComponent<TextMesh>();
             var mesh2d = g.GetComponent<tk2dTextMesh>();

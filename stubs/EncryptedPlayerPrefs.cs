@@ -17,6 +17,11 @@ public static class EncryptedPlayerPrefs
         return SHA256.HashData(Encoding.UTF8.GetBytes(purpose + "\n" + string.Join("\n", keys)));
     }
 
+    static byte[] Check(string key, byte[] sealedValue)
+    {
+        return HMACSHA256.HashData(Secret("check"), Encoding.UTF8.GetBytes(key).Concat(sealedValue).ToArray());
+    }
+
     public static void SetString(string key, string value)
     {
         using (var aes = Aes.Create())
@@ -24,8 +29,7 @@ public static class EncryptedPlayerPrefs
             aes.Key = Secret("encrypt");
             aes.GenerateIV();
             byte[] sealedValue = aes.IV.Concat(aes.EncryptCbc(Encoding.UTF8.GetBytes(value), aes.IV)).ToArray();
-            byte[] check = HMACSHA256.HashData(Secret("check"), Encoding.UTF8.GetBytes(key).Concat(sealedValue).ToArray());
-            PlayerPrefs.SetString(key, Convert.ToBase64String(sealedValue.Concat(check).ToArray()));
+            PlayerPrefs.SetString(key, Convert.ToBase64String(sealedValue.Concat(Check(key, sealedValue)).ToArray()));
         }
     }
 
@@ -37,8 +41,7 @@ public static class EncryptedPlayerPrefs
             byte[] all = Convert.FromBase64String(stored);
             if (all.Length < 16 + 32) return defaultValue;
             byte[] sealedValue = all.Take(all.Length - 32).ToArray();
-            byte[] check = HMACSHA256.HashData(Secret("check"), Encoding.UTF8.GetBytes(key).Concat(sealedValue).ToArray());
-            if (!CryptographicOperations.FixedTimeEquals(check, all.Skip(all.Length - 32).ToArray())) return defaultValue;
+            if (!CryptographicOperations.FixedTimeEquals(Check(key, sealedValue), all.Skip(all.Length - 32).ToArray())) return defaultValue;
             using (var aes = Aes.Create())
             {
                 aes.Key = Secret("encrypt");

@@ -226,9 +226,8 @@ public class JobTests : GameTest
     public void Job18_TheDungeonKeyIsPickedUpAndStarsHurt()
     {
         ToZone("dungeon", Gumtusa);
-        var key = Find("Key(Clone)");
-        Hero.transform.position = key.transform.position + new Vector3(3, 0, 0);
-        Hero.transform.position = new Vector3(Hero.transform.position.x, 1, Hero.transform.position.z);
+        var key = Find("Key(Clone)").transform.position;
+        Hero.transform.position = new Vector3(key.x + 3, 1, key.z);
         Run("walk Key", "wait 0.5");
         Assert.True(GameVar.KeyItem);
         Assert.Null(Find("Key(Clone)"));

@@ -55,7 +55,7 @@ namespace UnityEngine
         internal static void Changed() { version++; }
         public static IEnumerable<GameObject> SceneObjects() { return objects.Where(g => !g.destroyed && !g.IsAsset).ToList(); }
         /// <summary>The scene's active objects, kept until the next change.</summary>
-        internal static List<GameObject> ActiveObjects()
+        public static List<GameObject> ActiveObjects()
         {
             if (cachedVersion != version)
             {
@@ -233,8 +233,7 @@ namespace UnityEngine
             }
             foreach (var c in coroutines.ToList())
             {
-                if (!c.done && (c.owner.destroyed || !c.owner.gameObject.activeInHierarchy)) c.done = true;
-                if (c.done) { coroutines.Remove(c); continue; }
+                if (c.done || c.owner.destroyed) { coroutines.Remove(c); continue; }
                 bool ready;
                 if (c.waiting is WaitForSeconds) ready = now + 1e-6 >= c.resumeAt;
                 else if (c.waiting is Coroutine other) ready = other.done;
@@ -265,8 +264,7 @@ namespace UnityEngine
             if (g.transform.parent != null) g.transform.parent.children.Remove(g.transform);
             foreach (var o in Subtree(g))
             {
-                o.destroyed = true;
-                foreach (var c in o.components) c.destroyed = true;
+                MarkDestroyed(o);
                 objects.Remove(o);
             }
             coroutines.RemoveAll(c => c.owner.destroyed);
@@ -283,16 +281,23 @@ namespace UnityEngine
             if (!builders.TryGetValue(name, out var build)) { Output("[error] Level '" + name + "' couldn't be loaded"); return; }
             deferred = new List<MonoBehaviour>();
             try { build(); }
-            finally
-            {
-                var woken = deferred;
-                deferred = null;
-                foreach (var b in woken) Wake(b);
-            }
+            finally { WakeDeferred(); }
+        }
+        /// <summary>Awake and OnEnable for the behaviours held back while a scene or a copy was put together.</summary>
+        static void WakeDeferred()
+        {
+            var woken = deferred;
+            deferred = null;
+            foreach (var b in woken) Wake(b);
+        }
+        static void MarkDestroyed(GameObject g)
+        {
+            g.destroyed = true;
+            foreach (var c in g.components) c.destroyed = true;
         }
         static void DestroyAll()
         {
-            foreach (var g in objects) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
+            foreach (var g in objects) MarkDestroyed(g);
             objects.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); Physics.contacts.Clear();
             Changed();
         }
@@ -311,12 +316,7 @@ namespace UnityEngine
             copy.transform.rotation = rotation;
             foreach (var pair in map)
                 if (pair.Key is Component c && !(c is Transform)) CopyFields(c, (Component)pair.Value, map);
-            if (!outer)
-            {
-                var woken = deferred;
-                deferred = null;
-                foreach (var b in woken) Wake(b);
-            }
+            if (!outer) WakeDeferred();
             return copy;
         }
         static GameObject CopyTree(GameObject source, Transform parent, Dictionary<object, object> map)

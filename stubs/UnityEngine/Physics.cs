@@ -15,6 +15,8 @@ namespace UnityEngine
         internal virtual bool IsSphere { get { return false; } }
         internal virtual float Radius { get { return 0; } }
         internal virtual Vector3 HalfSize { get { return Vector3.zero; } }
+        /// <summary>How far from its centre the collider can reach along any axis, at most.</summary>
+        internal float Reach { get { Vector3 h = HalfSize; return Radius + h.x + h.y + h.z; } }
         internal bool Live { get { return !destroyed && gameObject.activeInHierarchy && !gameObject.IsAsset; } }
     }
 
@@ -97,11 +99,12 @@ namespace UnityEngine
             Engine.ActiveObjects();
             return Engine.colliders;
         }
-        static Transform Body(Collider c)
+        /// <summary>Whether a T is on the collider's object or a parent of it.</summary>
+        static bool OnBody<T>(Collider c) where T : class
         {
             for (var t = c.transform; t != null; t = t.parent)
-                if (t.GetComponent<Rigidbody>() != null || t.GetComponent<CharacterController>() != null) return t;
-            return null;
+                if (t.GetComponent<T>() != null) return true;
+            return false;
         }
         internal static bool SameBody(Collider a, Collider b) { return a.transform.root == b.transform.root; }
 
@@ -144,8 +147,8 @@ namespace UnityEngine
 
         static bool Near(Collider c, Vector3 p, float radius)
         {
-            Vector3 d = c.WorldCenter - p, h = c.HalfSize;
-            float reach = radius + c.Radius + h.x + h.y + h.z;
+            Vector3 d = c.WorldCenter - p;
+            float reach = radius + c.Reach;
             return Math.Abs(d.x) < reach && Math.Abs(d.y) < reach && Math.Abs(d.z) < reach;
         }
 
@@ -192,18 +195,18 @@ namespace UnityEngine
             }
             var live = LiveColliders();
             var now = new HashSet<(Collider, Collider)>();
-            foreach (var a in live.Where(c => Body(c) != null))
+            foreach (var a in live.Where(c => OnBody<Rigidbody>(c) || OnBody<CharacterController>(c)))
             {
-                Vector3 h = a.HalfSize, at = a.WorldCenter;
+                Vector3 at = a.WorldCenter;
                 foreach (var b in live)
-                    if (a != b && Near(b, at, a.Radius + h.x + h.y + h.z) && !SameBody(a, b) && Depth(a, b, Vector3.zero) > 0)
+                    if (a != b && Near(b, at, a.Reach) && !SameBody(a, b) && Depth(a, b, Vector3.zero) > 0)
                         now.Add(a.GetHashCode() < b.GetHashCode() ? (a, b) : (b, a));
             }
             foreach (var pair in now.Where(p => !contacts.Contains(p)).ToList())
             {
                 var (a, b) = pair;
                 if (a.isTrigger || b.isTrigger) { Tell(a, "OnTriggerEnter", b); Tell(b, "OnTriggerEnter", a); }
-                else if (HasRigidbody(a) || HasRigidbody(b)) { Tell(a, "OnCollisionEnter", new Collision(b)); Tell(b, "OnCollisionEnter", new Collision(a)); }
+                else if (OnBody<Rigidbody>(a) || OnBody<Rigidbody>(b)) { Tell(a, "OnCollisionEnter", new Collision(b)); Tell(b, "OnCollisionEnter", new Collision(a)); }
             }
             foreach (var pair in contacts.Where(p => !now.Contains(p)).ToList())
             {
@@ -212,11 +215,6 @@ namespace UnityEngine
             }
             contacts.Clear();
             contacts.UnionWith(now);
-        }
-        static bool HasRigidbody(Collider c)
-        {
-            for (var t = c.transform; t != null; t = t.parent) if (t.GetComponent<Rigidbody>() != null) return true;
-            return false;
         }
         static void Tell(Collider c, string message, object other)
         {
