@@ -173,6 +173,7 @@ public class AndroidManager : MonoBehaviour {
 
 	public WWW updateHttp(string url) {
 		WWW www = new WWW( url );
+		TIMEOUT = true;
 		if(GameVar.ANDROID) {
 			AndroidManager.Instance.ShowDialog("로딩중입니다..");	
 		}

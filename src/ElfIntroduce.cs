@@ -13,13 +13,9 @@ public class ElfIntroduce : MonoBehaviour{
 	
 	void OnTriggerEnter(Collider c){
 		
-		// The meet flag is set for any collider, not only the player, so Start destroys A on every
-		// later load.
-		PlayerPrefs.SetInt("meet", 1);
-		
-		Destroy(A);
-		
 		if(c.CompareTag("Player")){
+			PlayerPrefs.SetInt("meet", 1);
+			Destroy(A);
 			AlicePop.SetActive(true);
 			if(GameVar.COMPLETE == false){
 				AlicePop.SendMessage ("game");

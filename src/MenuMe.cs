@@ -118,14 +118,14 @@ public class MenuMe : MonoBehaviour {
 						AndroidManager.Instance.showDialogCustomOneButton ("치료약이 없으면 주술에걸린 엘리스언니에게\n개죽음만 당할 뿐입니다.\n상점에서 치료약을 구입하고 오세요.");
 					}
 				StartCoroutine("DialogTime");
-				} else if(GameVar.mRubi < 50){
+				} else if(GameVar.mRubi < 60){
 					if(GameVar.ANDROID){
-						AndroidManager.Instance.showDialogCustomOneButton ("150루비이상을 지불할수 있어야\n입장가능 합니다..");
+						AndroidManager.Instance.showDialogCustomOneButton ("60루비이상을 지불할수 있어야\n입장가능 합니다..");
 					}
 				StartCoroutine("DialogTime");
 				} else {
 					if(GameVar.ANDROID){
-						AndroidManager.Instance.showChoiceDialog("최종미션 입장에는 150루비가 소요됩니다. \n입장하시겠습니까?.", "10");
+						AndroidManager.Instance.showChoiceDialog("최종미션 입장에는 60루비가 소요됩니다. \n입장하시겠습니까?.", "10");
 					}
 				StartCoroutine("DialogTime");
 				}

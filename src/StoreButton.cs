@@ -17,7 +17,7 @@ public class StoreButton : MonoBehaviour {
 		for(int i=0; i<Input.touchCount ; i++){
 			Touch touch = Input.GetTouch (i);
 			if(touch.phase == TouchPhase.Began){
-				Ray ray = MC.ScreenPointToRay(Input.mousePosition);
+				Ray ray = MC.ScreenPointToRay(touch.position);
 				RaycastHit hit;
 				if(Physics.Raycast(ray, out hit, 100f)){
 				    if(hit.transform.tag == "torchitem"){

@@ -4,6 +4,7 @@ using System.Collections;
 public class Title : MonoBehaviour {
     public Font myFont;
     private int myFontSize;
+    private bool loading;
     public TextMesh text;
 
     void Awake() {
@@ -24,7 +25,8 @@ public class Title : MonoBehaviour {
     void Update() {
         for (int i = 0; i < Input.touchCount; i++) {
             Touch tesu = Input.GetTouch(i);
-            if (tesu.phase == TouchPhase.Began) {
+            if (tesu.phase == TouchPhase.Began && !loading) {
+                loading = true;
                 StartCoroutine(LoadRoutine());
             }
         }

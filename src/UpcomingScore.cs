@@ -50,6 +50,8 @@ public class UpcomingScore : MonoBehaviour {
 	public void setDuration(bool value, string tag, string what){
 		
 		duration = value;
+		StopCoroutine("OffDuration");
+		StopCoroutine("OffDuration01");
 		if(what == "oneshot") {
 			OneShotGainReward = GameVar.OneShotGainReward(tag, what);
 			StartCoroutine("OffDuration");

@@ -132,9 +132,14 @@ public class JobTests : GameTest
     public void Job11_AliceTellsTheStoryAndHerMarkerBlinksUntilMet()
     {
         ToMenu();
+        var stray = new GameObject("stray");
+        stray.AddComponent<SphereCollider>();
+        stray.AddComponent<Rigidbody>().useGravity = false;
+        stray.transform.position = Find("Alice").transform.position;
         bool shown = Find("A") != null;
         Run("wait 0.5");
         Assert.NotEqual(shown, Find("A") != null);
+        Assert.Equal(0, PlayerPrefs.GetInt("meet", 0));
         Run("walk Alice");
         Assert.Contains("반가워요.", Shown());
         for (int page = 2; page <= 5; page++) Run("press AlicePop ok");

@@ -114,8 +114,8 @@ public class RuleTests : GameTest
     public void ThePrisonDoorShowsTheFirstUnmetCheck()
     {
         ToMenu();
-        string[] expected = { "던전 키를 소지해야", "각성단계가 50이상인", "치료약이 없으면", "150루비이상을 지불할수", "최종미션 입장에는" };
-        System.Action[] meet = { () => GameVar.KeyItem = true, () => GameVar.mGaksung = 50, () => GameVar.PillItem = true, () => GameVar.mRubi = 50, () => { } };
+        string[] expected = { "던전 키를 소지해야", "각성단계가 50이상인", "치료약이 없으면", "60루비이상을 지불할수", "60루비이상을 지불할수", "최종미션 입장에는 60루비가" };
+        System.Action[] meet = { () => GameVar.KeyItem = true, () => GameVar.mGaksung = 50, () => GameVar.PillItem = true, () => GameVar.mRubi = 59, () => GameVar.mRubi = 60, () => { } };
         for (int i = 0; i < expected.Length; i++)
         {
             Run("walk bossdoor");
@@ -188,13 +188,16 @@ public class RuleTests : GameTest
     public void AnUnreachableServerIsReportedAfterThreeSeconds()
     {
         ToMenu();
+        string nickname = "Hero" + System.Guid.NewGuid().ToString("N").Substring(0, 8);
+        Run("press AndroidManager showInputDialog nickname?", "type " + nickname, "wait 3");
+        Assert.DoesNotContain("network unstable", Shown());
         var closed = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
         closed.Start();
         GameVar.server_url = "http://127.0.0.1:" + ((System.Net.IPEndPoint)closed.LocalEndpoint).Port + "/";
         closed.Stop();
         Run("press AndroidManager showInputDialog nickname?", "type Hero", "wait 3");
         Assert.Contains("network unstable. try again later.", Shown());
-        Assert.Equal("", PlayerPrefs.GetString("nickname", ""));
+        Assert.Equal(nickname, PlayerPrefs.GetString("nickname", ""));
     }
 
     [Fact]

@@ -147,7 +147,13 @@ namespace UnityEngine
         {
             var method = Engine.FindMethod(GetType(), methodName, value != null);
             object[] args = method.GetParameters().Length == 0 ? null : new[] { value };
-            return StartCoroutine((IEnumerator)method.Invoke(this, args));
+            Coroutine c = StartCoroutine((IEnumerator)method.Invoke(this, args));
+            c.name = methodName;
+            return c;
+        }
+        public void StopCoroutine(string methodName)
+        {
+            foreach (var c in Engine.coroutines) if (c.owner == this && c.name == methodName) c.done = true;
         }
 
         public void InvokeRepeating(string methodName, float time, float repeatRate)

@@ -23,6 +23,7 @@ namespace UnityEngine
         internal object waiting;
         internal double resumeAt;
         internal int frame;
+        internal string name;
     }
 
     public static class Engine
