@@ -204,8 +204,8 @@ public class AndroidManager : MonoBehaviour {
 
 	   // check for errors
 	   if (www.error == null) {
-		JsonData jsonBooks = JsonMapper.ToObject(www.text);      
-		sp_rtn = jsonBooks["sp_rtn"].ToString();		
+		JsonData reply = JsonMapper.ToObject(www.text);      
+		sp_rtn = reply["sp_rtn"].ToString();		
 	    if(sp_rtn == "0") {
 			TIMEOUT = false; 
 			if(GameVar.ANDROID) {

@@ -29,7 +29,7 @@ public class Boss : MonoBehaviour {
 	}
 
 	bool CheckCloseDistance(){
-		bool BOOL = false;
+		bool found = false;
 		// Radius 13 around the boss; the first collider tagged Player becomes the look and fire
 		// target.
 		Collider[] col = Physics.OverlapSphere(t.position, 13);
@@ -37,12 +37,12 @@ public class Boss : MonoBehaviour {
 		foreach(Collider c in col){
 		    if(c.tag=="Player"){
 		    DetectedObject = c.gameObject;
-		    BOOL = true;
+		    found = true;
 		    break;
 
 		    }
 		}
-		return BOOL;
+		return found;
 	}
 	IEnumerator Shoot(){
 		while(true){

@@ -5,11 +5,11 @@ public class Const : MonoBehaviour {
 	/// <summary>
 	/// Object tags allowed per area. "goblin" and "zombie" appear in both gwangsan and dungeon.
 	/// </summary>
-	private static string[] DesertObejectTag = new string[] { "tree",
+	private static string[] DesertObjectTag = new string[] { "tree",
 		"bigtree", "spider", };
-	private static string[] GwangsanObejectTag = new string[] { "tower",
+	private static string[] GwangsanObjectTag = new string[] { "tower",
 		"bigtower", "goblin", "zombie"};
-	private static string[] DungeonObejectTag = new string[] { "goblin",
+	private static string[] DungeonObjectTag = new string[] { "goblin",
 			"zombie", "thingoblin", "tyrant", "dungeonrock" };
 		
 	private static string[] LiveObject = new string[] { "spider",
@@ -24,24 +24,24 @@ public class Const : MonoBehaviour {
 		string id = _name;
 		
 		if (local == "chowon") {
-			for (int i = 0; i < DesertObejectTag.Length; i++) {
-				if (id == DesertObejectTag[i]) {
+			for (int i = 0; i < DesertObjectTag.Length; i++) {
+				if (id == DesertObjectTag[i]) {
 					result = true;
 				}
 				
 			}
 		} else if (local == "gwangsan") {
 			
-			for (int i = 0; i < GwangsanObejectTag.Length; i++) {
-				if (id == GwangsanObejectTag[i]) {
+			for (int i = 0; i < GwangsanObjectTag.Length; i++) {
+				if (id == GwangsanObjectTag[i]) {
 					result = true;
 				}
 				
 			}
 		} else if (local == "dungeon") {
 			
-			for (int i = 0; i < DungeonObejectTag.Length; i++) {
-				if (id == DungeonObejectTag[i]) {
+			for (int i = 0; i < DungeonObjectTag.Length; i++) {
+				if (id == DungeonObjectTag[i]) {
 					result = true;
 				}
 				

@@ -4,10 +4,10 @@ public class CtrA : MonoBehaviour {
 
 	void Start () {
 		// Toggles this object every 0.5 s after a 0.3 s delay, which makes it blink.
-		InvokeRepeating("t", .30f, .50f);
+		InvokeRepeating("Blink", .30f, .50f);
 	}
 	
-	void t(){
+	void Blink(){
 		gameObject.SetActive(!gameObject.activeSelf);
 	}
 

@@ -51,17 +51,17 @@ public class CtrStore : MonoBehaviour {
 	// 상점소지캐릭터 반경
 	public void CheckPlayer(){
 		if(!CLOSE){
-			bool BOOL = false;
+			bool found = false;
 			// Radius 5; all nine shop objects are always shown or hidden together.
 			Collider[] col = Physics.OverlapSphere(transform.position, 5);
 		    
 			foreach(Collider c in col){
 			    if(c.CompareTag("Player")){
-				BOOL = true;
+				found = true;
 				break;
 			    }
 			}
-			if(BOOL){
+			if(found){
 				GumtusaItem.SetActive(true);
 				PriceLight.SetActive(true);
 				PriceGumtusa.SetActive(true);

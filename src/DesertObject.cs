@@ -19,7 +19,7 @@ public class DesertObject : MonoBehaviour {
 	
 	void Start () {
 		Iam = transform.tag;
-		SetIdendity(Iam);
+		SetIdentity(Iam);
 	}
 	/// <summary>
 	/// The screen position is cached here so OnGUI, which can run several times per frame, draws at
@@ -44,7 +44,7 @@ public class DesertObject : MonoBehaviour {
 	/// An unknown tag leaves HP at zero, so the first hit already drops it below zero and counts as
 	/// a kill.
 	/// </summary>
-	void SetIdendity(string id){
+	void SetIdentity(string id){
 		if(id == "tree"){
 			HP_BG = GameVar.mDesertSmallTreeHP;
 			HP = GameVar.mDesertSmallTreeHP;
@@ -111,11 +111,11 @@ public class DesertObject : MonoBehaviour {
 		} else {
 			HP -= (float)(GameVar.IsMyPower () + GameVar.mPowerLevel * 0.5);
 		}
-		// HP refills through SetIdendity after a kill, so the same object can be knocked down
+		// HP refills through SetIdentity after a kill, so the same object can be knocked down
 		// again.
 		if (HP < 0) {
 			SHOW = false;
-			SetIdendity(Iam);
+			SetIdentity(Iam);
 			
 			// A character other than girl or gumtusa gets no kill result.
 			if(GameVar.mCharacter == "girl"){

@@ -24,8 +24,8 @@ public class Title : MonoBehaviour {
 
     void Update() {
         for (int i = 0; i < Input.touchCount; i++) {
-            Touch tesu = Input.GetTouch(i);
-            if (tesu.phase == TouchPhase.Began && !loading) {
+            Touch touch = Input.GetTouch(i);
+            if (touch.phase == TouchPhase.Began && !loading) {
                 loading = true;
                 StartCoroutine(LoadRoutine());
             }
