@@ -3,7 +3,6 @@ using UnityEngine;
 public class BoardStore : MonoBehaviour {
     public GameObject popup;
 
-public BoardStore (){ }
     void OnTriggerEnter (Collider c){
         if(c.CompareTag("Player")){
         	// Shows the shop item list on every player entry; nothing in this class hides the

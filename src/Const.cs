@@ -21,11 +21,9 @@ public class Const : MonoBehaviour {
 	public static bool CheckLocationObject(string _name ,string local) {
 		bool result = false;
 		
-		string id = _name;
-		
 		if (local == "chowon") {
 			for (int i = 0; i < DesertObjectTag.Length; i++) {
-				if (id == DesertObjectTag[i]) {
+				if (_name == DesertObjectTag[i]) {
 					result = true;
 				}
 				
@@ -33,7 +31,7 @@ public class Const : MonoBehaviour {
 		} else if (local == "gwangsan") {
 			
 			for (int i = 0; i < GwangsanObjectTag.Length; i++) {
-				if (id == GwangsanObjectTag[i]) {
+				if (_name == GwangsanObjectTag[i]) {
 					result = true;
 				}
 				
@@ -41,7 +39,7 @@ public class Const : MonoBehaviour {
 		} else if (local == "dungeon") {
 			
 			for (int i = 0; i < DungeonObjectTag.Length; i++) {
-				if (id == DungeonObjectTag[i]) {
+				if (_name == DungeonObjectTag[i]) {
 					result = true;
 				}
 				
@@ -55,11 +53,9 @@ public class Const : MonoBehaviour {
 	/// </summary>
 	public static bool isLive(string _name) {
 		bool result = false;
-		
-		string id = _name;
 
 		for (int i = 0; i < LiveObject.Length; i++) {
-			if (id == LiveObject[i]) {
+			if (_name == LiveObject[i]) {
 					result = true;
 				}
 				

@@ -16,9 +16,8 @@ public class Goblin : MonoBehaviour {
 		t = transform;
 		t.gameObject.animation.Play("Walk");
 		GO = true;
-		Collider[] contactColliders;
 		// The huge radius effectively searches the whole scene for the player once at spawn.
-		contactColliders = Physics.OverlapSphere( t.position, 500.10f );
+		Collider[] contactColliders = Physics.OverlapSphere( t.position, 500.10f );
 		
 		foreach( Collider col in contactColliders ) {
 			if(col.tag == "Player") {
@@ -41,8 +40,7 @@ public class Goblin : MonoBehaviour {
 	public string attackMyInside(){
 		string result =  string.Empty;
 		
-		Collider[] contactColliders;
-		contactColliders = Physics.OverlapSphere( t.position, (float)1.8 );
+		Collider[] contactColliders = Physics.OverlapSphere( t.position, 1.8f );
 		foreach( Collider col in contactColliders ) {
 			if(col.tag == "Player") {
 				result = "ATTACK_ANI_START";

@@ -17,10 +17,7 @@ public class Me : MonoBehaviour {
 	private Animator animator;
 	public AudioClip audioClipGain;
 
-	int a;
-	
 	GameObject InsideCol;
-	Vector3 temp;
 	
 	public AudioClip audioClipPunch;
 	public AudioClip audioClipGum;
@@ -45,12 +42,12 @@ public class Me : MonoBehaviour {
 						isGirlAttack = true;
 						isGirlRun = false;
 					// Example: mPunchSpeed 1, level 3 gives speed 1.3.
-					animator.speed = (float)(GameVar.mPunchSpeed) + ((float)(GameVar.mPunchSpeedLevel * 0.1));
+					animator.speed = GameVar.mPunchSpeed + ((float)(GameVar.mPunchSpeedLevel * 0.1));
 				}	
 			}else if(GameVar.mCharacter == "gumtusa"){
 				if(!animation.IsPlaying("attack_D")){
 					// Level 5 gives 1.0 + 0.5 = 1.5x clip speed.
-					animation["attack_D"].speed = (float)1.0 + ((float)GameVar.mPunchSpeedLevel*1/10);
+					animation["attack_D"].speed = 1.0f + ((float)GameVar.mPunchSpeedLevel*1/10);
 					animation.Play("attack_D");
 				}
 			}
@@ -73,8 +70,7 @@ public class Me : MonoBehaviour {
 	public bool attackMyInside(){
 		bool result = false;
 		
-		Collider[] contactColliders;
-		contactColliders = Physics.OverlapSphere( t.position, (float)2.2 );
+		Collider[] contactColliders = Physics.OverlapSphere( t.position, 2.2f );
 		foreach( Collider col in contactColliders ) {
 			if(Const.CheckLocationObject(col.tag, GameVar.mGate)) {
 				// InsideCol keeps the last target after it leaves range, so the animation event
@@ -139,7 +135,7 @@ public class Me : MonoBehaviour {
 		if(InsideCol.transform.tag == "dungeonrock" && !GameVar.GokkangItem){
 			audio.PlayOneShot(audioClipGum);
 		}else{
-			InsideCol.gameObject.SendMessage("Attacked", (float)0.01);
+			InsideCol.gameObject.SendMessage("Attacked", 0.01f);
 		}
 	}
 }

@@ -5,7 +5,6 @@ using LitJson;
 // 메인메뉴에서 캐릭터가 섬으로 이동
 public class MenuMe : MonoBehaviour {
 	
-	Vector3 temp;
 	public AudioClip audioClipPowerUp;
 	public GameObject effectEnergyUp;
 	bool FLAG = false;

@@ -20,9 +20,8 @@ public class Spider : MonoBehaviour {
 		t.gameObject.animation["Run"].wrapMode = WrapMode.Loop;
 		t.gameObject.animation.Play("Run");
 		GO = true;
-		Collider[] contactColliders;
 		// Searches the whole scene once for the player; later movement always follows that object.
-		contactColliders = Physics.OverlapSphere( t.position, 500.10f );
+		Collider[] contactColliders = Physics.OverlapSphere( t.position, 500.10f );
 		
 		foreach( Collider col in contactColliders ) {
 			if(col.tag == "Player") {
@@ -44,8 +43,7 @@ public class Spider : MonoBehaviour {
 	public string attackMyInside(){
 		string result =  string.Empty;
 		
-		Collider[] contactColliders;
-		contactColliders = Physics.OverlapSphere( t.position, (float)1.5 );
+		Collider[] contactColliders = Physics.OverlapSphere( t.position, 1.5f );
 		foreach( Collider col in contactColliders ) {
 			if(col.tag == "Player") {
 				result = "ATTACK_ANI_START";

@@ -16,9 +16,8 @@ public class ThinGoblin : MonoBehaviour {
 		t = transform;
 		t.gameObject.animation.Play("run_thin_goblin");
 		GO = true;
-		Collider[] contactColliders;
 		// One-time scene-wide search for the Player-tagged object at spawn.
-		contactColliders = Physics.OverlapSphere( t.position, 500.10f );
+		Collider[] contactColliders = Physics.OverlapSphere( t.position, 500.10f );
 		
 		foreach( Collider col in contactColliders ) {
 			if(col.tag == "Player") {
@@ -40,8 +39,7 @@ public class ThinGoblin : MonoBehaviour {
 	public string attackMyInside(){
 		string result =  string.Empty;
 		
-		Collider[] contactColliders;
-		contactColliders = Physics.OverlapSphere( t.position, (float)2.3 );
+		Collider[] contactColliders = Physics.OverlapSphere( t.position, 2.3f );
 		foreach( Collider col in contactColliders ) {
 			if(col.tag == "Player") {
 				result = "ATTACK_ANI_START";

@@ -3,7 +3,6 @@ using System.Collections;
 
 public class Title : MonoBehaviour {
     public Font myFont;
-    private int myFontSize;
     private bool loading;
     public TextMesh text;
 

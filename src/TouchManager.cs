@@ -27,7 +27,6 @@ public class TouchManager : MonoBehaviour {
 	public GameObject targetObjectGirl;
 	public GameObject targetObjectGumtusa;
 	
-	Vector3 newPosition;
 	public GameObject effectDestroy;
 	public GameObject effectUpgrade;
 	public GameObject effectBomb;
@@ -136,8 +135,7 @@ public class TouchManager : MonoBehaviour {
 	
 	private Vector3 GetPlayerBombPos(){
 		// The fixed height places effects at ground level under the player.
-		Vector3 result = new Vector3(Player.transform.position.x, 0.561486F, Player.transform.position.z);
-		return result;
+		return new Vector3(Player.transform.position.x, 0.561486F, Player.transform.position.z);
 	}
 	
 	IEnumerator CoolTime(string name){
@@ -152,8 +150,7 @@ public class TouchManager : MonoBehaviour {
 	/// Destroys every live object within 19 units of the player.
 	/// </summary>
 	public void AttackMyBombInside(){
-		Collider[] contactColliders;
-		contactColliders = Physics.OverlapSphere( Player.transform.position, (float)19 );
+		Collider[] contactColliders = Physics.OverlapSphere( Player.transform.position, 19f );
 		foreach( Collider col in contactColliders ) {
 			if(Const.isLive(col.tag)) {
 				Destroy(col.gameObject);

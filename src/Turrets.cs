@@ -32,8 +32,7 @@ public class Turrets : MonoBehaviour {
 	bool CheckCloseDistance(){
 		bool result = false;
 		
-		Collider[] contactColliders;
-		contactColliders = Physics.OverlapSphere( t.position, 30.10f );
+		Collider[] contactColliders = Physics.OverlapSphere( t.position, 30.10f );
 		
 		foreach( Collider col in contactColliders ) {
 			if(col.tag == "Player") {

@@ -16,9 +16,8 @@ public class Tyrant : MonoBehaviour {
 		t = transform;
 		t.gameObject.animation.Play("walk_tyrant");
 		GO = true;
-		Collider[] contactColliders;
 		// Looks up the player once at start; DetectedObject is never refreshed afterwards.
-		contactColliders = Physics.OverlapSphere( t.position, 500.10f );
+		Collider[] contactColliders = Physics.OverlapSphere( t.position, 500.10f );
 		
 		foreach( Collider col in contactColliders ) {
 			if(col.tag == "Player") {
@@ -40,8 +39,7 @@ public class Tyrant : MonoBehaviour {
 	public string attackMyInside(){
 		string result =  string.Empty;
 		
-		Collider[] contactColliders;
-		contactColliders = Physics.OverlapSphere( t.position, (float)2.2 );
+		Collider[] contactColliders = Physics.OverlapSphere( t.position, 2.2f );
 		foreach( Collider col in contactColliders ) {
 			if(col.tag == "Player") {
 				result = "ATTACK_ANI_START";

@@ -20,9 +20,8 @@ public class Zombie : MonoBehaviour {
 		t.gameObject.animation["atack_event"].wrapMode = WrapMode.Loop;
 		t.gameObject.animation.Play("walk_event");
 		GO = true;
-		Collider[] contactColliders;
 		// Scene-wide search once at spawn for the player to chase.
-		contactColliders = Physics.OverlapSphere( t.position, 500.10f );
+		Collider[] contactColliders = Physics.OverlapSphere( t.position, 500.10f );
 		
 		foreach( Collider col in contactColliders ) {
 			if(col.tag == "Player") {
@@ -44,8 +43,7 @@ public class Zombie : MonoBehaviour {
 	public string attackMyInside(){
 		string result =  string.Empty;
 		
-		Collider[] contactColliders;
-		contactColliders = Physics.OverlapSphere( t.position, (float)1.8 );
+		Collider[] contactColliders = Physics.OverlapSphere( t.position, 1.8f );
 		foreach( Collider col in contactColliders ) {
 			if(col.tag == "Player") {
 				result = "ATTACK_ANI_START";
