@@ -131,7 +131,7 @@ public class Battle : MonoBehaviour {
 		
 		txt.text = string.Empty;
 		
-		iTween.MoveBy(Ready, iTween.Hash("x" ,-3.7 , "easeType" , "easeInOutExpo" , "loopType" , "•none" , "delay" , .1));
+		iTween.MoveBy(Ready, iTween.Hash("x" ,-3.7 , "easeType" , "easeInOutExpo" , "loopType" , "none" , "delay" , .1));
 		
 		StartCoroutine("ReadyTimer");
 		

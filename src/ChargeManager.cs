@@ -19,7 +19,7 @@ public class ChargeManager : MonoBehaviour {
 		    Advertisement.Initialize("YOUR_UNITY_ADS_GAME_ID", false);
 		}	
 		else {
-		    Debug.Log("Platform not supporte3d");
+		    Debug.Log("Platform not supported");
 		}
 
         IgaworksUnityPluginAOS.Common.setClientRewardEventListener();

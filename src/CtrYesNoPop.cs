@@ -29,7 +29,7 @@ public class CtrYesNoPop : MonoBehaviour {
 		// The popup is closed before the checks, so it closes even if the purchase fails.
 		transform.FindChild("inner").gameObject.SetActive(false);
 		
-		//플리급
+		//랜턴
 		if(sort == "1"){
 			
 			if(GameVar.mMoney >= 10000 && GameVar.mRubi >= 5){
@@ -65,7 +65,7 @@ public class CtrYesNoPop : MonoBehaviour {
 				
 			}
 			
-			//꿀벌
+			//검투사
 		}else if(sort == "3"){
 			
 			if(GameVar.mMoney >= 60000 && GameVar.mRubi >= 15 && GameVar.mCharacterLevelPercent >= 50 ){
